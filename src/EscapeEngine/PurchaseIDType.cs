@@ -1,0 +1,8 @@
+namespace EscapeEngine
+{
+    public enum PurchaseIDType
+    {
+        Pack1,
+        Pack2
+    }
+}

@@ -1,0 +1,10 @@
+namespace EscapeEngine
+{
+    public enum UIWalkthroughsState
+    {
+        walkthroughs_Complete,
+        walkthroughs_Open,
+        walkthroughs_Close,
+        walkthroughs_Lock
+    }
+}
