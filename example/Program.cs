@@ -3,6 +3,9 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Xml.Serialization;
+using EscapeEngine;
+using SettingsSystem;
 using UnityEngine;
 
 /// <summary>
@@ -38,36 +41,56 @@ public static class Program
 
     /// <summary>
     /// A method of one of the object's components goes through SendMessage, as the engine delivers
-    /// taps and inspector-wired calls; a method of the object itself is called. Otherwise the
-    /// public property or field is set, or shown when no value is given.
+    /// taps and inspector-wired calls; a method of the object itself, or one that takes several
+    /// words of VALUE, is called. Otherwise the
+    /// public property or field is set, or shown when no value is given. Application (whose
+    /// internetReachability is the device's network switch) and UserSettings name the static
+    /// classes; a generic method takes its type argument as the first word of VALUE.
     /// </summary>
     private static string Deliver(string[] words)
     {
         GameObject target = words.Length > 1 ? EngineHost.Find(words[0]) : null;
-        if (target == null)
+        Type facade = new[] { typeof(Application), typeof(UserSettings) }.FirstOrDefault(t => t.Name == words[0]);
+        if (words.Length < 2 || (target == null && facade == null))
         {
-            return "Type OBJECT MEMBER [VALUE], OBJECT being a name that the screen shows.";
+            return "Type OBJECT MEMBER [VALUE], OBJECT being a name that the screen shows, Application or UserSettings.";
         }
+        object[] receivers = target == null ? new object[] { null } : target.GetComponents<Component>().Append<object>(target).ToArray();
         string value = words.Length > 2 ? words[2] : null;
         try
         {
-            foreach (object receiver in target.GetComponents<Component>().Append<object>(target))
+            foreach (object receiver in receivers)
             {
-                Type type = receiver.GetType();
-                MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                    .FirstOrDefault(m => m.Name == words[1] && m.GetParameters().Length == (value == null ? 0 : 1));
-                if (method != null)
+                Type type = receiver == null ? facade : receiver.GetType();
+                foreach (MethodInfo candidate in type.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+                    .Where(m => m.Name == words[1]).OrderByDescending(m => m.GetParameters().Length))
                 {
-                    object[] args = value == null ? new object[0] : new[] { Convert(value, method.GetParameters()[0].ParameterType) };
-                    if (receiver == target)
+                    MethodInfo method = candidate;
+                    bool split = method.IsGenericMethodDefinition || method.GetParameters().Length > 1;
+                    string[] values = value == null ? new string[0] : split ? value.Split(' ') : new[] { value };
+                    if (method.IsGenericMethodDefinition && values.Length > 0)
                     {
-                        method.Invoke(target, args);
+                        Type argument = typeof(GameManager).Assembly.GetTypes().FirstOrDefault(t => t.Name == values[0]);
+                        if (argument == null)
+                        {
+                            return "The game has no type " + values[0];
+                        }
+                        method = method.MakeGenericMethod(argument);
+                        values = values.Skip(1).ToArray();
                     }
-                    else
+                    ParameterInfo[] parameters = method.GetParameters();
+                    if (method.IsGenericMethodDefinition || parameters.Length != values.Length)
+                    {
+                        continue;
+                    }
+                    object[] args = values.Select((text, i) => Convert(text, parameters[i].ParameterType)).ToArray();
+                    if (receiver is Component && args.Length < 2)
                     {
                         target.SendMessage(words[1], args.FirstOrDefault());
+                        return "delivered";
                     }
-                    return "delivered";
+                    object result = method.Invoke(receiver, args);
+                    return method.ReturnType == typeof(void) ? "delivered" : words[1] + " = " + result;
                 }
                 PropertyInfo property = type.GetProperty(words[1]);
                 FieldInfo field = type.GetField(words[1]);
@@ -88,7 +111,7 @@ public static class Program
                     return "set";
                 }
             }
-            return words[0] + " has no member " + words[1] + (value == null ? "" : " that takes a value");
+            return words[0] + " has no member " + words[1] + (value == null ? "" : " that takes this value");
         }
         catch (Exception e)
         {
@@ -96,6 +119,10 @@ public static class Program
         }
     }
 
+    /// <summary>
+    /// Text as the parameter's type: an enum member, an object's name for a GameObject or one of
+    /// its components, XML for another class, or a number, bool or text.
+    /// </summary>
     private static object Convert(string value, Type type)
     {
         if (type.IsEnum)
@@ -110,6 +137,10 @@ public static class Program
                 throw new ArgumentException("no object " + value);
             }
             return type == typeof(GameObject) ? (object)named : named.GetComponent(type);
+        }
+        if (type.IsClass && type != typeof(string))
+        {
+            return new XmlSerializer(type).Deserialize(new StringReader(value));
         }
         return System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
     }
