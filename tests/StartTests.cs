@@ -4,10 +4,11 @@ using Xunit;
 
 public class StartTests : EngineTest
 {
-    private readonly string expansionFolder = GooglePlayDownloader.GetExpansionFilePath();
+    private readonly string expansionFolder;
 
     public StartTests()
     {
+        expansionFolder = GooglePlayDownloader.GetExpansionFilePath();
         Application.loadedLevelName = null;
         foreach (string obb in Directory.GetFiles(expansionFolder))
         {
