@@ -78,9 +78,7 @@ public class UISizeWithAdController : MonoBehaviour
         }
         else if (!manager.bIsAdsEnabled && scaleState == ObjectScaleState.state_Scaled)
         {
-            // Unscaled size is baseScale × scaleFactor. For example, 1 × 1.2 gives 1.2 on a 1.3
-            // screen.
-            scaleObject.transform.localScale = baseScale * scaleFactor;
+            scaleObject.transform.localScale = baseScale;
             scaleObject.transform.localPosition += (Vector3.down * scaleDY)*scaleFactor;
             scaleState = ObjectScaleState.state_NotScaled;
         }

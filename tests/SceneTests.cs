@@ -62,7 +62,7 @@ public class SceneTests : EngineTest
         Assert.Equal(60, panel.localPosition.y, 3);
         Manager.bIsAdsEnabled = false;
         Manager.bIsAdsEnabled = false;
-        Assert.Equal(1.2, panel.localScale.x, 3);
+        Assert.Equal(1, panel.localScale.x, 3);
         Assert.Equal(0, panel.localPosition.y, 3);
     }
 

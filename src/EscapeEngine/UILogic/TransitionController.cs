@@ -18,7 +18,7 @@ namespace EscapeEngine.UILogic
 
         public void SetLastScene(LastScene lastScene)
         {
-            if (currentIndex == -1 || currentIndex >= transitionList.Count)
+            if (currentIndex == -1 || currentIndex >= transitionList.Count - 1)
             {
                 transitionList.Add(lastScene);
                 currentIndex++;
