@@ -96,7 +96,7 @@ public static class Scenes
 
         // The level's panel shows when a level starts, after PackConfigManager is told which.
         Add<UIGamePlayPanelControllerWithRate>(Node("GamePlayPanel", root)).gameObject.SetActive(false);
-        Add<MYTest>(Node("RateMe", root));
+        Add<RatePromptOnStart>(Node("RateMe", root));
         root.SetActive(true);
     }
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class MYTest : MonoBehaviour {
+public class RatePromptOnStart : MonoBehaviour {
 /// <summary>
 /// Unity calls Start once per enabled component, so this attempts the prompt once per load.
 /// </summary>
