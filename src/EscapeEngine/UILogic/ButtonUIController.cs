@@ -22,9 +22,9 @@ namespace EscapeEngine.UILogic
             Right
         }
 
-        public ButtonUIController.ButtonType buttonType;
+        public ButtonType buttonType;
 
-        public ButtonUIController.ShiftPositionVector shiftPositionVector;
+        public ShiftPositionVector shiftPositionVector;
 
         private int fontSize;
 
@@ -42,33 +42,33 @@ namespace EscapeEngine.UILogic
         {
             // Takes the first UILabel and UISprite found on this object or its children. Both must
             // exist, or the assignments below throw.
-            UILabel componentInChildren = base.GetComponentInChildren<UILabel>();
-            UISprite componentInChildren2 = base.GetComponentInChildren<UISprite>();
+            UILabel label = GetComponentInChildren<UILabel>();
+            UISprite background = GetComponentInChildren<UISprite>();
             // Read once at Start, so a language change afterwards does not resize a button that
             // has already started.
             Language languageConfig = SettingsSystem.ApplicationSettings.Get<FontConfig>().GetLanguageConfig();
-            if (this.buttonType == ButtonUIController.ButtonType.BaseButton)
+            if (this.buttonType == ButtonType.BaseButton)
             {
                 this.fontSize = languageConfig.UIBaseButtonConfig.GetFontSize();
                 this.buttonWidth = languageConfig.UIBaseButtonConfig.GetBackgroundWidth();
                 this.buttonHeight = languageConfig.UIBaseButtonConfig.GetBackgroundHeight();
                 this.shiftDistance = languageConfig.UIBaseButtonConfig.GetShiftDistance();
             }
-            else if (this.buttonType == ButtonUIController.ButtonType.SpecialButton1)
+            else if (this.buttonType == ButtonType.SpecialButton1)
             {
                 this.fontSize = languageConfig.UISpecialButton1Config.GetFontSize();
                 this.buttonWidth = languageConfig.UISpecialButton1Config.GetBackgroundWidth();
                 this.buttonHeight = languageConfig.UISpecialButton1Config.GetBackgroundHeight();
                 this.shiftDistance = languageConfig.UISpecialButton1Config.GetShiftDistance();
             }
-            else if (this.buttonType == ButtonUIController.ButtonType.SpecialButton2)
+            else if (this.buttonType == ButtonType.SpecialButton2)
             {
                 this.fontSize = languageConfig.UISpecialButton2Config.GetFontSize();
                 this.buttonWidth = languageConfig.UISpecialButton2Config.GetBackgroundWidth();
                 this.buttonHeight = languageConfig.UISpecialButton2Config.GetBackgroundHeight();
                 this.shiftDistance = languageConfig.UISpecialButton2Config.GetShiftDistance();
             }
-            else if (this.buttonType == ButtonUIController.ButtonType.BigButton)
+            else if (this.buttonType == ButtonType.BigButton)
             {
                 this.fontSize = languageConfig.UIBigButtonConfig.GetFontSize();
                 this.buttonWidth = languageConfig.UIBigButtonConfig.GetBackgroundWidth();
@@ -85,25 +85,25 @@ namespace EscapeEngine.UILogic
                 this.buttonHeight = languageConfig.UIBaseButtonConfig.GetBackgroundHeight();
                 this.shiftDistance = languageConfig.UIBaseButtonConfig.GetShiftDistance();
             }
-            componentInChildren.fontSize = this.fontSize;
-            componentInChildren2.width = this.buttonWidth;
-            componentInChildren2.height = this.buttonHeight;
+            label.fontSize = this.fontSize;
+            background.width = this.buttonWidth;
+            background.height = this.buttonHeight;
             // The collider is resized to match the background so the tap area equals the visible
             // button. Its z size is kept, and a BoxCollider must be on this object.
-            Vector3 size = base.gameObject.GetComponent<BoxCollider>().size;
-            size.x = (float)this.buttonWidth;
-            size.y = (float)this.buttonHeight;
-            base.gameObject.GetComponent<BoxCollider>().size = size;
+            Vector3 size = gameObject.GetComponent<BoxCollider>().size;
+            size.x = this.buttonWidth;
+            size.y = this.buttonHeight;
+            gameObject.GetComponent<BoxCollider>().size = size;
             // The shift is added to the current local position, so it applies once per Start. For
             // example, shiftDistance 20 with Left moves x by -20. Center leaves the position
             // unchanged.
-            if (this.shiftPositionVector == ButtonUIController.ShiftPositionVector.Left)
+            if (this.shiftPositionVector == ShiftPositionVector.Left)
             {
-                base.gameObject.transform.localPosition += Vector3.left * (float)this.shiftDistance;
+                gameObject.transform.localPosition += Vector3.left * this.shiftDistance;
             }
-            else if (this.shiftPositionVector == ButtonUIController.ShiftPositionVector.Right)
+            else if (this.shiftPositionVector == ShiftPositionVector.Right)
             {
-                base.gameObject.transform.localPosition += Vector3.right * (float)this.shiftDistance;
+                gameObject.transform.localPosition += Vector3.right * this.shiftDistance;
             }
         }
     }
