@@ -74,7 +74,7 @@ namespace EscapeEngine.UILogic
 
         private bool NeedToShowRateMenu()
         {
-            bool flag = false;
+            bool needToShow = false;
             // Only levels 3 and 7 of the first pack (index 0) can trigger the prompt.
             if (MonoSingleton<PackConfigManager>.Instance.ActualPackIndex == 0 &&
                 (
@@ -82,15 +82,15 @@ namespace EscapeEngine.UILogic
                     MonoSingleton<PackConfigManager>.Instance.ActualLevelIndex == 7
                 ))
             {
-                flag = true;
+                needToShow = true;
             }
-            if (flag)
+            if (needToShow)
             {
                 // Each trigger level fires at most once. Reaching 3 stores 3, so replaying 3 is
                 // skipped, but 7 still fires. After 7, neither fires again.
                 if (LastRatedLevel >= MonoSingleton<PackConfigManager>.Instance.ActualLevelIndex)
                 {
-                    flag = false;
+                    needToShow = false;
                 }
                 else
                 {
@@ -99,7 +99,7 @@ namespace EscapeEngine.UILogic
                     LastRatedLevel = MonoSingleton<PackConfigManager>.Instance.ActualLevelIndex;
                 }
             }
-            return flag;
+            return needToShow;
         }
     }
 }
