@@ -89,7 +89,7 @@ public class UISizeWithAdController : MonoBehaviour
         // Width / height. For example, 1024×768 gives 1.333, which is within 0.08 of 1.3, so the
         // factor is 1.2. The first match wins: 1.55 gets 1.15. A ratio matching none of the four
         // keeps 1.
-        float currentScreenProportion = (float)Screen.width / (float)Screen.height;
+        float currentScreenProportion = (float)Screen.width / Screen.height;
         
         if (Mathf.Abs(currentScreenProportion - scaleProportion1) <= 0.08f)
         {

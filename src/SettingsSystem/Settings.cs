@@ -113,9 +113,7 @@ namespace SettingsSystem
                 using (var stream = new FileStream(filePath, FileMode.Open)) {
                     using (var reader = new StreamReader(stream, System.Text.Encoding.UTF8)) {
                         var serializer = new XmlSerializer(typeof(T));
-                        var temp = (T)serializer.Deserialize(reader);
-
-                        SaveToDictionary<T>(key, temp);
+                        SaveToDictionary<T>(key, (T)serializer.Deserialize(reader));
                     }
                 }
             }

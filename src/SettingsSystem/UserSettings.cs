@@ -37,14 +37,11 @@ namespace SettingsSystem
             // Loading and writing back each object guarantees all three files exist on disk after
             // first use. If a bundled default is missing, the throw here fails the static
             // constructor, and every later use of this class throws TypeInitializationException.
-            var temp = _settings.Get<EscapeEngine.GamePacks>();
-            _settings.Set(temp);
+            _settings.Set(_settings.Get<EscapeEngine.GamePacks>());
 
-            var temp1 = _settings.Get<EscapeEngine.UserPrefs>();
-            _settings.Set(temp1);
+            _settings.Set(_settings.Get<EscapeEngine.UserPrefs>());
 
-            var temp2 = _settings.Get<EscapeEngine.UserData>();
-            _settings.Set(temp2);
+            _settings.Set(_settings.Get<EscapeEngine.UserData>());
         }
 
         /// <summary>

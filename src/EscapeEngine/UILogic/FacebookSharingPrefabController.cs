@@ -29,7 +29,7 @@ namespace EscapeEngine.UILogic
             transform.localScale = Vector3.one;
         }
 
-        public void SetUIType(FacebookSharingPrefabController.FacebookAlertType facebookAlertType)
+        public void SetUIType(FacebookAlertType facebookAlertType)
         {
             // Any value other than alertSuccess shows the failure text. The null checks let the
             // prefab omit the label or the sprite.
